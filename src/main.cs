@@ -221,6 +221,7 @@ public class main : MonoBehaviour
 		_positions[2, 4] = new Vector3(0f, 0.394f, 0.6f);
 		_positions[2, 5] = new Vector3(0.23f, 0.394f, 0.6f);
 		_win = false;
+		_first = true;
 		moveCans = false;
 		_inGame = false;
 		_markerFound = false;
@@ -294,6 +295,7 @@ public class main : MonoBehaviour
 		if (_first)
 		{
 			_first = false;
+			StartCoroutine_Auto(initGame());
 		}
 		_markerFound = true;
 	}
