@@ -41,7 +41,7 @@ public class btn_fire : MonoBehaviour
 	[NonSerialized]
 	public static bool _fired;
 
-	private int _startTime;
+	private float _startTime;
 
 	[NonSerialized]
 	public static int _reloadCount;
@@ -168,13 +168,11 @@ public class btn_fire : MonoBehaviour
 		{
 			audio.PlayOneShot(_soundThrow);
 			_up = false;
-			// Truncated to whole seconds, so the 2.5 s reload wait really lasts between 2.5 and
-			// 3.5 s after the throw.
-			_startTime = (int)Time.time;
+			_startTime = Time.time;
 			inputUp();
 		}
 		// Auto reload after a throw unless the round is already won.
-		if (_fired && !main._win && !((Time.time - (float)_startTime) <= 2.5f))
+		if (_fired && !main._win && !((Time.time - _startTime) <= 2.5f))
 		{
 			_status = 0;
 			resetBall();
