@@ -54,7 +54,7 @@ public static class Host
 		Application.platform = RuntimePlatform.Android;
 		Screen.width = 1024;
 		Screen.height = 768;
-		Camera.main = Camera.mainCamera = Camera.current = (Camera)Make("ARCamera", typeof(Camera)).GetComponent(typeof(Camera));
+		Camera.main = Camera.mainCamera = (Camera)Make("ARCamera", typeof(Camera)).GetComponent(typeof(Camera));
 		Ball = Make("ball", typeof(Rigidbody), typeof(Collider), typeof(Renderer));
 		Make("schild", typeof(Animation), typeof(AudioSource));
 		Make("bank", typeof(Animation), typeof(AudioSource)).animation.clip = Blank<AnimationClip>("open");

@@ -110,7 +110,7 @@ public class btn_fire : MonoBehaviour
 				{
 					if (!_up)
 					{
-						_dist = Camera.current.transform.position;
+						_dist = Camera.mainCamera.transform.position;
 					}
 					_up = true;
 					_pressed = true;
@@ -192,6 +192,8 @@ public class btn_fire : MonoBehaviour
 			color.a = 1f;
 			_ball.renderer.material.color = color;
 			_down = false;
+			// The ball leaves the camera for the can root, so it no longer moves with the device.
+			_ball.transform.parent = _target.transform;
 			_ball.collider.isTrigger = false;
 			_ball.rigidbody.isKinematic = false;
 			_ball.rigidbody.useGravity = true;

@@ -71,7 +71,7 @@ public class btn_fire_alt : MonoBehaviour
 		{
 			if(touch.phase == TouchPhase.Began)
 			{
-				_dist = Camera.current.transform.position;
+				_dist = Camera.mainCamera.transform.position;
 				_down = true;
 			}
 			// A release off the texture fails HitTest, so it never throws.

@@ -95,7 +95,10 @@ public class GameTests
 		Assert.True(Vector3.Distance(new Vector3(1f, 1.6f, 4f), Host.Ball.transform.position) < 0.001f);
 		Assert.Equal(1, Count("schild: animation w1 queued"));
 		Throw();
-		Do("frames 76");
+		Vector3 thrown = Host.Ball.transform.position;
+		Do("camera 0 0 0", "frames 1");
+		Assert.Equal(thrown, Host.Ball.transform.position);
+		Do("frames 75");
 		Assert.Equal(1, Count("schild: animation w2 queued"));
 		Throw();
 		Do("frames 76");

@@ -84,6 +84,7 @@ namespace UnityEngine
 
 		public static Camera mainCamera;
 
+		// Set only while a camera renders, which this host never does, so it stays null.
 		public static Camera current;
 	}
 
