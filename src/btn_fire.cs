@@ -90,9 +90,9 @@ public class btn_fire : MonoBehaviour
 	{
 		// Aspect ratio is taken from _w/_h before fullscreen overwrites them, so a fullscreen
 		// change only shows on the next OnGUI call.
-		float ratio = _w * 1f / (_h * 1f);
-		int height = (int)(_h / main._startHeight * (float)Screen.height);
-		int width = (int)((float)height * ratio);
+		float ratio = _w / _h;
+		int height = (int)(_h / main._startHeight * Screen.height);
+		int width = (int)(height * ratio);
 		if (!_off)
 		{
 			if (_fullscreen)
@@ -102,11 +102,11 @@ public class btn_fire : MonoBehaviour
 			}
 			if (_status > -1)
 			{
-				GUI.DrawTexture(new Rect(_x, _y * (float)Screen.height - (float)height * _y, width, height), _texture[_status]);
+				GUI.DrawTexture(new Rect(_x, _y * Screen.height - height * _y, width, height), _texture[_status]);
 				// RepeatButton reports true only while held, so _pressed goes false on the next
 				// Repaint pass without a hit. The camera position is captured once per press, when
 				// _up is still false.
-				if (GUI.RepeatButton(new Rect(_x, _y * (float)Screen.height - (float)height * _y, width, height), string.Empty, GUIStyle.none))
+				if (GUI.RepeatButton(new Rect(_x, _y * Screen.height - height * _y, width, height), string.Empty, GUIStyle.none))
 				{
 					if (!_up)
 					{
@@ -146,7 +146,7 @@ public class btn_fire : MonoBehaviour
 				}
 				// A full charge (_speed 1) gives step == _stufen, which is the last texture and
 				// still a valid index.
-				int step = (int)Mathf.Floor(_speed * (float)_stufen);
+				int step = (int)Mathf.Floor(_speed * _stufen);
 				if (step > _stufen)
 				{
 					step = _stufen;

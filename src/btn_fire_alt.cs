@@ -67,7 +67,7 @@ public class btn_fire_alt : MonoBehaviour
 		{
 			touch = Input.touches[0];
 		}
-		if(guiTexture.HitTest(touch.position) == true)
+		if(guiTexture.HitTest(touch.position))
 		{
 			if(touch.phase == TouchPhase.Began)
 			{

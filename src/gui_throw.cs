@@ -34,11 +34,11 @@ public class gui_throw : MonoBehaviour
 
 	public void OnGUI()
 	{
-		float ratio = (float)_w * 1f / ((float)_h * 1f);
+		float ratio = (float)_w / _h;
 		// Sizes are authored for a 768-pixel-high screen and scaled to the real height. _x/_y act
 		// as anchors from 0 to 1, so 1 aligns the right or bottom edge.
-		int height = (int)((float)_h / main._startHeight * (float)Screen.height);
-		int width = (int)((float)height * ratio);
+		int height = (int)(_h / main._startHeight * Screen.height);
+		int width = (int)(height * ratio);
 		if (!_off)
 		{
 			if (_fullscreen)
@@ -48,7 +48,7 @@ public class gui_throw : MonoBehaviour
 			}
 			if (_status > -1)
 			{
-				GUI.DrawTexture(new Rect((float)Screen.width * _x - (float)width * _x, (float)Screen.height * _y - (float)height * _y, width, height), _texture[_status]);
+				GUI.DrawTexture(new Rect(Screen.width * _x - width * _x, Screen.height * _y - height * _y, width, height), _texture[_status]);
 			}
 		}
 	}
