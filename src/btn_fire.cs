@@ -30,7 +30,7 @@ public class btn_fire : MonoBehaviour
 
 	private bool _up;
 
-	private Vector3 _dist;
+	private Vector3 _pressPosition;
 
 	private float _speed;
 
@@ -77,7 +77,7 @@ public class btn_fire : MonoBehaviour
 		_reloadCount = 0;
 		_mainScript = (main)GameObject.Find("root").GetComponent(typeof(main));
 		_ball = GameObject.Find("ball");
-		_dist = Vector3.zero;
+		_pressPosition = Vector3.zero;
 		_target = GameObject.Find("DosenRoot");
 		_throwScript = (gui_throw)GameObject.Find("gui_throw").GetComponent(typeof(gui_throw));
 		_schild = GameObject.Find("schild");
@@ -110,7 +110,7 @@ public class btn_fire : MonoBehaviour
 				{
 					if (!_up)
 					{
-						_dist = Camera.mainCamera.transform.position;
+						_pressPosition = Camera.mainCamera.transform.position;
 					}
 					_up = true;
 					_pressed = true;
@@ -129,13 +129,13 @@ public class btn_fire : MonoBehaviour
 	{
 		if (_pressed)
 		{
-			if (_dist != null && typeof(Camera) != null)
+			if (_pressPosition != null)
 			{
 				_status = 2;
 				// Power is how far the device moved since the press, as a share of _maxDist.
 				// Moving 1 unit with _maxDist 2 gives 0.5, so with _stufen 3 the step is
 				// Floor(1.5) = 1.
-				_speed = Vector3.Distance(Camera.mainCamera.transform.position, _dist) / _maxDist;
+				_speed = Vector3.Distance(Camera.mainCamera.transform.position, _pressPosition) / _maxDist;
 				if (!(_speed <= 1f))
 				{
 					_speed = 1f;

@@ -18,7 +18,7 @@ public class btn_fire_alt : MonoBehaviour
 
 	public GUITexture _btn;
 
-	private Vector3 _dist;
+	private Vector3 _pressPosition;
 
 	private float _speed;
 
@@ -42,7 +42,7 @@ public class btn_fire_alt : MonoBehaviour
 
 	public void Start()
 	{
-		_dist = Vector3.zero;
+		_pressPosition = Vector3.zero;
 		_target = GameObject.Find("DosenRoot");
 		_ball = GameObject.Find("ball");
 	}
@@ -51,11 +51,11 @@ public class btn_fire_alt : MonoBehaviour
 	{
 		if (_down)
 		{
-			if (_dist != null && typeof(Camera) != null)
+			if (_pressPosition != null)
 			{
 				// Charge is the raw distance the camera has moved. It is not normalised here;
 				// inputUp caps it at 5.
-				_speed = Vector3.Distance(Camera.mainCamera.transform.position, _dist);
+				_speed = Vector3.Distance(Camera.mainCamera.transform.position, _pressPosition);
 			}
 			GameObject.Find("txt").guiText.text = _speed.ToString();
 		}
@@ -71,7 +71,7 @@ public class btn_fire_alt : MonoBehaviour
 		{
 			if(touch.phase == TouchPhase.Began)
 			{
-				_dist = Camera.mainCamera.transform.position;
+				_pressPosition = Camera.mainCamera.transform.position;
 				_down = true;
 			}
 			// A release off the texture fails HitTest, so it never throws.
