@@ -219,29 +219,12 @@ public class btn_fire : MonoBehaviour
 		// degrees, so it rides with the device until the next throw.
 		_ball.transform.parent = Camera.mainCamera.transform;
 
-		Vector3 position = _ball.transform.position;
-		position.x = Camera.main.transform.position.x;
-		_ball.transform.position = position;
-		position = _ball.transform.position;
-		position.y = Camera.main.transform.position.y;
-		_ball.transform.position = position;
-		position = _ball.transform.position;
-		position.z = Camera.main.transform.position.z;
-		_ball.transform.position = position;
-
-		Vector3 angles = _ball.transform.localEulerAngles;
-		angles.x = 0f;
-		_ball.transform.localEulerAngles = angles;
-		angles = _ball.transform.localEulerAngles;
-		angles.y = 0f;
-		_ball.transform.localEulerAngles = angles;
-		angles = _ball.transform.localEulerAngles;
-		angles.z = 0f;
-		_ball.transform.localEulerAngles = angles;
+		_ball.transform.position = Camera.main.transform.position;
+		_ball.transform.localEulerAngles = Vector3.zero;
 
 		_ball.transform.Translate(0f, -0.4f, 1f);
 
-		angles = _ball.transform.localEulerAngles;
+		Vector3 angles = _ball.transform.localEulerAngles;
 		angles.x = -20f;
 		_ball.transform.localEulerAngles = angles;
 

@@ -88,9 +88,8 @@ public class main : MonoBehaviour
 			// they arrive, so they do not topple while moving.
 			if (!(_empty.transform.position.z <= -0.6f))
 			{
-				float z = _empty.transform.position.z - 0.01f;
 				Vector3 position = _empty.transform.position;
-				position.z = z;
+				position.z -= 0.01f;
 				_empty.transform.position = position;
 			}
 			else
@@ -277,9 +276,8 @@ public class main : MonoBehaviour
 			newCan.transform.position = _positions[_order, i];
 			newCan.rigidbody.isKinematic = true;
 			_cans[i] = newCan;
-			float rotation = UnityEngine.Random.value * 360f;
 			Vector3 eulerAngles = newCan.transform.eulerAngles;
-			eulerAngles.y = rotation;
+			eulerAngles.y = UnityEngine.Random.value * 360f;
 			newCan.transform.eulerAngles = eulerAngles;
 			newCan.gameObject.transform.parent = _empty.transform;
 			i++;
