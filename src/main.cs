@@ -99,7 +99,7 @@ public class main : MonoBehaviour
 				moveCans = false;
 				for (int i = 0; i < 6; i++)
 				{
-					_cans[i].gameObject.rigidbody.isKinematic = false;
+					_cans[i].rigidbody.isKinematic = false;
 				}
 			}
 		}
@@ -151,7 +151,7 @@ public class main : MonoBehaviour
 			{
 				// A can counts as down if it drops below y 0.12 or leaves the bench area in x or
 				// z. All six must be down to win.
-				if (!(_cans[i].gameObject.transform.position.y < 0.12f) && !(Mathf.Abs(_cans[i].gameObject.transform.position.x) > 0.5f) && !(_cans[i].gameObject.transform.position.z > 0.19f) && _cans[i].gameObject.transform.position.z >= -0.24f)
+				if (!(_cans[i].transform.position.y < 0.12f) && !(Mathf.Abs(_cans[i].transform.position.x) > 0.5f) && !(_cans[i].transform.position.z > 0.19f) && _cans[i].transform.position.z >= -0.24f)
 				{
 					continue;
 				}
@@ -182,7 +182,7 @@ public class main : MonoBehaviour
 	{
 		_isFirework = false;
 		audio.Stop();
-		_bank.gameObject.SampleAnimation(_bank.animation.clip, 0f);
+		_bank.SampleAnimation(_bank.animation.clip, 0f);
 		_schild.animation.Play("start");
 		moveCans = false;
 		_inGame = false;
@@ -194,7 +194,7 @@ public class main : MonoBehaviour
 		for (int i = 0; i < 6; i++)
 		{
 			// The old cans are destroyed before startAnimation refills _cans with new ones.
-			UnityEngine.Object.Destroy(_cans[i].gameObject);
+			UnityEngine.Object.Destroy(_cans[i]);
 		}
 		StartCoroutine_Auto(startAnimation());
 	}
@@ -279,7 +279,7 @@ public class main : MonoBehaviour
 			Vector3 eulerAngles = newCan.transform.eulerAngles;
 			eulerAngles.y = UnityEngine.Random.value * 360f;
 			newCan.transform.eulerAngles = eulerAngles;
-			newCan.gameObject.transform.parent = _empty.transform;
+			newCan.transform.parent = _empty.transform;
 			i++;
 		}
 		btn_fire._status = 1;

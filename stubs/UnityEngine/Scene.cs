@@ -69,7 +69,6 @@ namespace UnityEngine
 			return scene.Find(g => g.name == name);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Rigidbody rigidbody { get { return (Rigidbody)GetComponent(typeof(Rigidbody)); } }
 		public Collider collider { get { return (Collider)GetComponent(typeof(Collider)); } }
 		public Renderer renderer { get { return (Renderer)GetComponent(typeof(Renderer)); } }
