@@ -144,7 +144,7 @@ public class main : MonoBehaviour
 
 	public IEnumerator checkCans()
 	{
-		int _lay = 0;
+		int downCount = 0;
 		for (int i = 0; i < 6; i++)
 		{
 			if (_inGame && _cans[i] != null)
@@ -155,10 +155,10 @@ public class main : MonoBehaviour
 				{
 					continue;
 				}
-				_lay++;
+				downCount++;
 			}
 		}
-		if (_lay >= 6)
+		if (downCount >= 6)
 		{
 			btn_fire._status = -1;
 			_throwScript._status = -1;
@@ -174,7 +174,6 @@ public class main : MonoBehaviour
 			_isFirework = true;
 			yield return new WaitForSeconds(1.5f);
 			_screen_win.active = true;
-			_lay = 0;
 		}
 	}
 
