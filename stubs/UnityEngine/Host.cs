@@ -83,9 +83,6 @@ namespace UnityEngine
 		public static Camera main;
 
 		public static Camera mainCamera;
-
-		// Set only while a camera renders, which this host never does, so it stays null.
-		public static Camera current;
 	}
 
 	public enum EventType
